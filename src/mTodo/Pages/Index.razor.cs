@@ -371,7 +371,7 @@ namespace mTodo.Pages
             {
                 MyLists = MyLists.OrderByDescending(l => l.Name).ToList();
             }
-            UpdateLocalStorage();
+            _ = UpdateLocalStorage();
         }
 
         protected async override Task OnInitializedAsync()
@@ -389,7 +389,7 @@ namespace mTodo.Pages
 
         }
 
-        public async void UpdateLocalStorage()
+        public async Task UpdateLocalStorage()
         {
             await LocalStore.SetItemAsync(MyListsKey,MyLists);
             await LocalStore.SetItemAsync(UserPrefsKey, UserPrefs);
@@ -398,7 +398,7 @@ namespace mTodo.Pages
         private void DeleteList(int id)
         {
             MyLists.Remove(MyLists.Where(l => l.Id == id).FirstOrDefault());
-            UpdateLocalStorage();
+            _ = UpdateLocalStorage();
         }
         private void ArchiveList(int id)
         {
@@ -411,19 +411,19 @@ namespace mTodo.Pages
             {
                 list.IsArchived = false;
             }
-            UpdateLocalStorage();
+            _ = UpdateLocalStorage();
         }
-        private void NewNote()
+        private Task NewNote()
         {
-            AddNewItem(NoteType.note);
+            return AddNewItem(NoteType.note);
 
         }
-        private void NewChecklist()
+        private Task NewChecklist()
         {
-            AddNewItem(NoteType.check);
+            return AddNewItem(NoteType.check);
 
         }
-        private void AddNewItem(NoteType type)
+        private async Task AddNewItem(NoteType type)
         {
             int id = 0;
             if (MyLists.Any())
@@ -446,7 +446,7 @@ namespace mTodo.Pages
 				TextColor = TextColor.Dark
             };
             MyLists.Add(newItem);
-            UpdateLocalStorage();
+            await UpdateLocalStorage();
             NavToNote(id);
         }
         private void NavToNote(int id)
