@@ -117,6 +117,9 @@ namespace Blazorise
             builder.AddAttribute(8, "class", "form-check-input");
             builder.AddAttribute(9, "checked", Checked);
             builder.AddAttribute(10, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, e => CheckedChanged.InvokeAsync((bool)e.Value)));
+            // A tick re-sorts the items and reuses the boxes in place: the renderer takes the
+            // browser's new state, so a reused box is redrawn with its own item's tick.
+            builder.SetUpdatesAttributeName("checked");
             builder.CloseElement();
             builder.AddContent(11, ChildContent);
             builder.CloseElement();

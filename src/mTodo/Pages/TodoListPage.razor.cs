@@ -279,17 +279,17 @@ namespace mTodo.Pages
             {
                 _todoList.TodoItems.Add(new TodoItem { Title = newTodo });
                 newTodo = string.Empty;
-                UpdateLocalStorage();
+                _ = UpdateLocalStorage();
             }
         }
 
-        public void Return()
+        public async Task Return()
         {
-            UpdateLocalStorage();
+            await UpdateLocalStorage();
             NavigationManager.NavigateTo("/", false);
         }
 
-        public async void UpdateLocalStorage()
+        public async Task UpdateLocalStorage()
         {
             await LocalStore.SetItemAsync(MyListsKey, MyLists);
         }
@@ -331,7 +331,7 @@ namespace mTodo.Pages
         {
             _todoList.Color = selectedColor;
             ColorClass = Utils.ColorToClass(selectedColor);
-            UpdateLocalStorage();
+            _ = UpdateLocalStorage();
         }
 
         private void OnTextColorChanged(TextColor selectedColor)
@@ -339,7 +339,7 @@ namespace mTodo.Pages
             _todoList.TextColor = selectedColor;
             TextColorClass = Utils.ColorToClass(selectedColor);
             TextAndBgColorClass = "bg-transparent border-0 " + TextColorClass;
-            UpdateLocalStorage();
+            _ = UpdateLocalStorage();
         }
 
         private void CheckChanged(TodoItem item)
