@@ -2,27 +2,45 @@
 // Padding and ColumnSize values that mTodo uses, each giving Bootstrap 4 classes.
 namespace Blazorise
 {
-    // A size that is waiting for its side; with none, it pads every side.
-    public class Padding
+    // The classes already made, and a size that is waiting for its side or breakpoint.
+    public abstract class FluentClasses
     {
         protected readonly string Done;
         private readonly string size;
 
-        internal Padding(string done, string size)
+        protected FluentClasses(string done, string size)
         {
             Done = done;
             this.size = size;
         }
 
+        protected string With(string prefix)
+        {
+            return Done + " " + prefix + size;
+        }
+
+        // A size given no side or breakpoint holds for all of them.
+        protected string ToString(string prefix)
+        {
+            return (size == null ? Done : With(prefix)).Trim();
+        }
+    }
+
+    public class Padding : FluentClasses
+    {
+        internal Padding(string done, string size) : base(done, size)
+        {
+        }
+
         public static Padding Is2 { get; } = new Padding("", "2");
         public static Padding IsAuto { get; } = new Padding("", "auto");
 
-        public PaddingSides FromTop => new PaddingSides(Done + " pt-" + size);
-        public PaddingSides FromBottom => new PaddingSides(Done + " pb-" + size);
+        public PaddingSides FromTop => new PaddingSides(With("pt-"));
+        public PaddingSides FromBottom => new PaddingSides(With("pb-"));
 
         public override string ToString()
         {
-            return (size == null ? Done : Done + " p-" + size).Trim();
+            return ToString("p-");
         }
     }
 
@@ -35,28 +53,22 @@ namespace Blazorise
         public new Padding Is2 => new Padding(Done, "2");
     }
 
-    // A column width that is waiting for its breakpoint; with none, it holds on every screen.
-    public class ColumnSize
+    public class ColumnSize : FluentClasses
     {
-        protected readonly string Done;
-        private readonly string size;
-
-        internal ColumnSize(string done, string size)
+        internal ColumnSize(string done, string size) : base(done, size)
         {
-            Done = done;
-            this.size = size;
         }
 
         public static ColumnSize Is3 { get; } = new ColumnSize("", "3");
         public static ColumnSize Is4 { get; } = new ColumnSize("", "4");
         public static ColumnSize Is12 { get; } = new ColumnSize("", "12");
 
-        public ColumnSizes OnDesktop => new ColumnSizes(Done + " col-lg-" + size);
-        public ColumnSizes OnTablet => new ColumnSizes(Done + " col-md-" + size);
+        public ColumnSizes OnDesktop => new ColumnSizes(With("col-lg-"));
+        public ColumnSizes OnTablet => new ColumnSizes(With("col-md-"));
 
         public override string ToString()
         {
-            return (size == null ? Done : Done + " col-" + size).Trim();
+            return ToString("col-");
         }
     }
 
