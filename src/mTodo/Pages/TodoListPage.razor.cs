@@ -297,8 +297,8 @@ namespace mTodo.Pages
         protected override async Task OnInitializedAsync()
         {
             //check the localstorage for our data
-            var result = await LocalStore.ContainKeyAsync(MyListsKey);
-            if (result)
+            var hasSavedLists = await LocalStore.ContainKeyAsync(MyListsKey);
+            if (hasSavedLists)
             {
                 MyLists = await LocalStore.GetItemAsync<List<TodoList>>(MyListsKey);
             }
