@@ -260,7 +260,7 @@ namespace mTodo.Pages
             builder.OpenComponent<MemoEdit>(1);
             builder.AddAttribute(2, "Placeholder", "Note");
             builder.AddAttribute(3, "Class", TextAndBgColorClass);
-            builder.AddAttribute(4, "Rows", (int?)5);
+            builder.AddAttribute(4, "Rows", 5);
             builder.AddAttribute(5, "Text", _todoList.Note);
             builder.AddAttribute(6, "TextChanged", EventCallback.Factory.Create<string>(this, (string value) => { _todoList.Note = value; }));
             builder.AddAttribute(7, "TextExpression", (Expression<Func<string>>)(() => _todoList.Note));
